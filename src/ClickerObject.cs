@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Callback with no arguments and no result, for a tappable object.
+/// </summary>
+public delegate void ClickerObjectEventDelegate();
