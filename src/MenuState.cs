@@ -1,5 +1,6 @@
 using UnityEngine;
 
+namespace ClickerEngine {
 public enum MenuState
 {
     /// <summary>
@@ -11,4 +12,5 @@ public enum MenuState
     Chartboost,
     Upgrades,
     Customisation
+}
 }

@@ -35,7 +35,7 @@ public class UICustomiseButtonComponent : MonoBehaviour
         lbl_ItemTitle.text = ActiveDef.DisplayName;
 
         // A price of 0 shows FREE; any item already owned shows OWNED.
-        if (ActiveDef.ItemState == CustomisableItemState.Not_Bought)
+        if (ActiveDef.ItemState == CustomisableItemState.NotBought)
         {
             if (ActiveDef.Price.Cost > 0)
             {
@@ -58,7 +58,7 @@ public class UICustomiseButtonComponent : MonoBehaviour
             lbl_UnlockText.gameObject.SetActive(false);
             ButtonScript.gameObject.SetActive(true);
 
-            if (ActiveDef.ItemState == CustomisableItemState.Not_Bought)
+            if (ActiveDef.ItemState == CustomisableItemState.NotBought)
             {
                 lbl_BuyButtonText.text = "GET";
             }

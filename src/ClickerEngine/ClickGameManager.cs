@@ -248,7 +248,7 @@ namespace ClickerEngine
 		{
 			GameData.Levels.CurrentExp.Value += exp;
 
-			int newExpNeeded = ClickerUtility.ExpForLevel( GameData.Levels.CurrentLevel.Value );
+			ulong newExpNeeded = ClickerUtility.ExpForLevel( GameData.Levels.CurrentLevel.Value );
 			// A loop, so that one large gain can pass several levels; each level saves and grants
 			// a diamond.
 			while ( GameData.Levels.CurrentExp.Value >= newExpNeeded )

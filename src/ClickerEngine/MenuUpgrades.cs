@@ -354,7 +354,7 @@ namespace ClickerEngine
                 {
                     QuatenixMsgBox.Show("Not Enough Gems", "Would you like to buy more?", QuatenixMsgBoxType.YES_NO, (QuatenixMsgBoxResponse response) =>
                     {
-                        if (response == QuatenixMsgBoxResponse.BUTTON_1)
+                        if (response == QuatenixMsgBoxResponse.YES)
                         {
                             // The flag is set before the purchase starts so OnIAPBought retries
                             // this buy when the purchase succeeds.

@@ -1,0 +1,163 @@
+// Stand-in for Unity's GameObject (the engine is not here): a named node with a Transform, components and an active flag.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        private readonly Transform m_Transform;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            m_Transform = new Transform();
+            m_Transform.m_GameObject = this;
+            m_Components.Add(m_Transform);
+            Scene.Register(this);
+        }
+
+        public Transform transform
+        {
+            get { return m_Transform; }
+        }
+
+        public bool activeSelf
+        {
+            get { return m_ActiveSelf; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (m_Destroyed || !m_ActiveSelf)
+                {
+                    return false;
+                }
+                Transform parent = m_Transform.m_Parent;
+                return parent == null || parent.gameObject.activeInHierarchy;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_Destroyed || m_ActiveSelf == value)
+            {
+                return;
+            }
+            Scene.ChangeHierarchy(this, delegate { m_ActiveSelf = value; });
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
+            {
+                throw new ArgumentException("AddComponent needs a concrete Component type, not " + componentType);
+            }
+            if (componentType == typeof(Transform))
+            {
+                throw new ArgumentException("Every GameObject already has its Transform.");
+            }
+            Component component = CreateComponent(componentType);
+            Scene.ActivateComponent(component);
+            return component;
+        }
+
+        // Makes and attaches a component without any message (Instantiate copies its fields before Awake).
+        internal Component CreateComponent(Type componentType)
+        {
+            Component component = (Component)Activator.CreateInstance(componentType, true);
+            component.m_GameObject = this;
+            m_Components.Add(component);
+            return component;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (Component component in m_Components)
+            {
+                if (component is T)
+                {
+                    return (T)(object)component;
+                }
+            }
+            return default(T);
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component component in m_Components)
+            {
+                if (type.IsInstanceOfType(component))
+                {
+                    return component;
+                }
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component component in m_Components)
+            {
+                if (component is T)
+                {
+                    found.Add((T)(object)component);
+                }
+            }
+            return found.ToArray();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return m_Components.FindAll(type.IsInstanceOfType).ToArray();
+        }
+
+        // Depth-first over this object and its children; inactive objects are skipped unless asked for.
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            foreach (GameObject go in Scene.Subtree(this))
+            {
+                if (!includeInactive && !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                T found = go.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default(T);
+        }
+
+        // Calls the parameterless method of that name on every component; inactive objects get nothing.
+        public void SendMessage(string methodName)
+        {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
+            foreach (Component component in m_Components.ToArray())
+            {
+                if (!component.m_Destroyed)
+                {
+                    Messages.Send(component, methodName);
+                }
+            }
+        }
+    }
+}

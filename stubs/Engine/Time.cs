@@ -1,0 +1,36 @@
+// Stand-in for Unity's Time (the engine is not here): game time, advanced by EngineHost.Step.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        // Kept in double so that waits by game time do not drift; read as float like Unity's.
+        internal static double s_Time;
+
+        public static float time
+        {
+            get { return (float)s_Time; }
+        }
+
+        public static float deltaTime { get; internal set; }
+
+        public static int frameCount { get; internal set; }
+
+        internal static void Advance(float dt)
+        {
+            if (dt < 0f)
+            {
+                dt = 0f;
+            }
+            s_Time += dt;
+            deltaTime = dt;
+            frameCount++;
+        }
+
+        internal static void Reset()
+        {
+            s_Time = 0;
+            deltaTime = 0f;
+            frameCount = 0;
+        }
+    }
+}

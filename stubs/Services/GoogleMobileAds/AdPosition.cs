@@ -1,0 +1,9 @@
+// Stand-in for the Google Mobile Ads banner position (an ad service, not rebuilt).
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition
+    {
+        Top,
+        Bottom
+    }
+}
