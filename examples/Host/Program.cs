@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using ClickerEngine;
 using UnityEngine;
 
@@ -136,6 +137,15 @@ public static class Program
             .Select(go => go.GetComponent<tk2dUIItem>()).Where(item => item != null);
     }
 
+    /// <summary>
+    /// Active objects that take NGUI's OnClick message (ShopButton, IAPButton, ButtonEventHandler).
+    /// </summary>
+    private static IEnumerable<GameObject> ActiveMessageButtons()
+    {
+        return EngineHost.AllGameObjects.Where(go => go.activeInHierarchy && go.GetComponents<Component>()
+            .Any(c => c.GetType().GetMethod("OnClick", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null) != null));
+    }
+
     private static string PathOf(GameObject go)
     {
         var path = go.name;
@@ -152,17 +162,17 @@ public static class Program
     public static void PrintScreen()
     {
         Console.WriteLine("== screen: " + MenuManager.Instance.TopMenu + (QuatenixMsgBox.IsShowingDialog() ? " (dialog open)" : string.Empty));
-        foreach (var go in EngineHost.AllGameObjects.Where(go => go.activeInHierarchy))
+        var labels = EngineHost.AllGameObjects.Where(go => go.activeInHierarchy)
+            .Select(go => new { go, label = go.GetComponent<tk2dTextMesh>() })
+            .Where(x => x.label != null && !string.IsNullOrEmpty(x.label.text))
+            .Select(x => ShortPath(x.go) + ": " + x.label.text.Replace(Environment.NewLine, " ").Replace("\n", " "));
+        foreach (var group in labels.GroupBy(text => text))
         {
-            var label = go.GetComponent<tk2dTextMesh>();
-            if (label != null && !string.IsNullOrEmpty(label.text))
-            {
-                Console.WriteLine("  " + ShortPath(go) + ": " + label.text.Replace(Environment.NewLine, " ").Replace("\n", " "));
-            }
+            Console.WriteLine("  " + group.Key + (group.Count() > 1 ? " (x" + group.Count() + ")" : string.Empty));
         }
         var skin = ClickGameMainBehaviour.Instance.ClickerRenderer.material.mainTexture;
-        Console.WriteLine("  block skin: " + (skin != null ? skin.name : "none"));
-        Console.WriteLine("  buttons: " + string.Join(" | ", ActiveButtons().Select(b => ShortPath(b.gameObject))));
+        Console.WriteLine("  block skin: " + (skin != null ? skin.name : "none") + (SceneBuilder.Block.activeInHierarchy ? string.Empty : " (block hidden)"));
+        Console.WriteLine("  buttons: " + string.Join(" | ", ActiveButtons().Select(b => ShortPath(b.gameObject)).Concat(ActiveMessageButtons().Select(ShortPath))));
     }
 
     private static string ShortPath(GameObject go)
