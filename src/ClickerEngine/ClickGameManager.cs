@@ -152,7 +152,7 @@ namespace ClickerEngine
 				float productPerSeconds = GetProductPerSeconds();
 				// how much product I made in the entire time the app was closed
 				long totalEarnedOffline = (long)((float)timeClosedInSeconds * productPerSeconds);
-				long percentageOfBlocksOffline = (long) ((float) totalEarnedOffline * (0.01f * SaveData.UserStats.OfflineProductionPercent) );
+				long percentageOfBlocksOffline = totalEarnedOffline * SaveData.UserStats.OfflineProductionPercent / 100;
 
 				// The message needs more than 5 minutes away, but the blocks below are granted for
 				// any gap.

@@ -44,8 +44,8 @@ namespace ClickerEngine
 			new GeneratorDefinition { Name = "Steam Excavator", ArtIconName = "gen-excavator", Price = 350000000, ProductionPerSecond = 750000f },
 			new GeneratorDefinition { Name = "Deep Core Rig", ArtIconName = "gen-corerig", Price = 2000000000, ProductionPerSecond = 3500000f },
 			new GeneratorDefinition { Name = "Crystal Forge", ArtIconName = "gen-forge", Price = 12000000000, ProductionPerSecond = 16000000f },
-			new GeneratorDefinition { Name = "Sky Mine", ArtIconName = "gen-skymine", Price = 75000000000, ProductionPerSecond = 80000000f },
-			new GeneratorDefinition { Name = "Moon Digger", ArtIconName = "gen-moondigger", Price = 500000000000, ProductionPerSecond = 400000000f },
+			new GeneratorDefinition { Name = "Sky Mine", ArtIconName = "gen-skymine", Price = 80000000000, ProductionPerSecond = 80000000f },
+			new GeneratorDefinition { Name = "Moon Digger", ArtIconName = "gen-moondigger", Price = 320000000000, ProductionPerSecond = 400000000f },
 		};
 
 		public static class Upgrades

@@ -8,7 +8,7 @@ public class BillingManager
 
     public event EventHandler<BillingSuccessEventArgs> OnPurchaseSuccess;
 
-    // Never raised: the stand-in has no store data to report.
+    // Raised after a paid purchase, when a store sends its refreshed item data.
     public event EventHandler OnIAPDataRecieved;
 
     private BillingManager()
@@ -33,7 +33,8 @@ public class BillingManager
         Debug.Log("[billing] purchase of " + item.Name + " (" + item.Price + ") asked: the store stand-in answers unpaid");
     }
 
-    // Tests only: the store's answer "paid" - the item's OnBought first, then OnPurchaseSuccess.
+    // Tests only: the store's answer "paid" - the item's OnBought first, then OnPurchaseSuccess,
+    // then the refreshed item data.
     internal void CompletePurchase(BillingItem item)
     {
         Debug.Log("[billing] purchase of " + item.Name + " (" + item.Price + ") completed by a test");
@@ -41,6 +42,10 @@ public class BillingManager
         if (OnPurchaseSuccess != null)
         {
             OnPurchaseSuccess(this, new BillingSuccessEventArgs { Item = item });
+        }
+        if (OnIAPDataRecieved != null)
+        {
+            OnIAPDataRecieved(this, EventArgs.Empty);
         }
     }
 }
