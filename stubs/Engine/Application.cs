@@ -3,11 +3,6 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
         // Only asks: the host sees EngineHost.QuitRequested and calls EngineHost.Quit.
         public static void Quit()
         {

@@ -1,21 +1,8 @@
-// Stand-in for Unity's Bounds (the engine is not here): a box given by its centre and size.
+// Stand-in for Unity's Bounds (the engine is not here): a box given by its size.
 namespace UnityEngine
 {
     public struct Bounds
     {
-        public Vector3 center;
         public Vector3 size;
-
-        public Bounds(Vector3 center, Vector3 size)
-        {
-            this.center = center;
-            this.size = size;
-        }
-
-        public Vector3 extents
-        {
-            get { return size * 0.5f; }
-            set { size = value * 2f; }
-        }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity's Color (the engine is not here): red, green, blue and alpha from 0 to 1.
-using System.Globalization;
-
 namespace UnityEngine
 {
     public struct Color
@@ -18,15 +16,6 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public Color(float r, float g, float b) : this(r, g, b, 1f)
-        {
-        }
-
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-        }
     }
 }

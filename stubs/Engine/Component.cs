@@ -1,6 +1,4 @@
 // Stand-in for Unity's Component (the engine is not here): something attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -38,16 +36,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return m_GameObject != null ? m_GameObject.GetComponent<T>() : default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject != null ? m_GameObject.GetComponent(type) : null;
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return m_GameObject != null ? m_GameObject.GetComponentInChildren<T>(includeInactive) : default(T);
         }
     }
 }

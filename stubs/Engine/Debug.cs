@@ -10,27 +10,12 @@ namespace UnityEngine
             Write("[log] ", message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write("[log] ", message);
-        }
-
         public static void LogWarning(object message)
         {
             Write("[warn] ", message);
         }
 
-        public static void LogWarning(object message, Object context)
-        {
-            Write("[warn] ", message);
-        }
-
         public static void LogError(object message)
-        {
-            Write("[error] ", message);
-        }
-
-        public static void LogError(object message, Object context)
         {
             Write("[error] ", message);
         }

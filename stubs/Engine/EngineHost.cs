@@ -99,7 +99,7 @@ namespace UnityEngine
             {
                 foreach (Component component in go.m_Components.ToArray())
                 {
-                    if (component.m_Awoken && !component.m_Destroyed)
+                    if (component.m_Awoken)
                     {
                         Messages.Send(component, "OnApplicationQuit");
                     }
@@ -108,19 +108,9 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        // Tests: forget every object, coroutine, key and request, and set the clock back to 0.
-        internal static void ResetForTests()
-        {
-            Scene.Clear();
-            Time.Reset();
-            Input.Reset();
-            QuitRequested = false;
-            s_OpenedUrls.Clear();
-        }
-
         private static bool IsRunning(MonoBehaviour behaviour)
         {
-            return !behaviour.m_Destroyed && behaviour.m_Enabled && behaviour.m_GameObject != null && behaviour.m_GameObject.activeInHierarchy;
+            return behaviour.m_Enabled && behaviour.m_GameObject != null && behaviour.m_GameObject.activeInHierarchy;
         }
 
         private static void SendToStarted(List<MonoBehaviour> behaviours, string message)

@@ -10,10 +10,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         private readonly Transform m_Transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -37,7 +33,7 @@ namespace UnityEngine
         {
             get
             {
-                if (m_Destroyed || !m_ActiveSelf)
+                if (!m_ActiveSelf)
                 {
                     return false;
                 }
@@ -48,7 +44,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (m_Destroyed || m_ActiveSelf == value)
+            if (m_ActiveSelf == value)
             {
                 return;
             }
@@ -96,18 +92,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component component in m_Components)
-            {
-                if (type.IsInstanceOfType(component))
-                {
-                    return component;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -121,29 +105,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return m_Components.FindAll(type.IsInstanceOfType).ToArray();
-        }
-
-        // Depth-first over this object and its children; inactive objects are skipped unless asked for.
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            foreach (GameObject go in Scene.Subtree(this))
-            {
-                if (!includeInactive && !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                T found = go.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
-
         // Calls the parameterless method of that name on every component; inactive objects get nothing.
         public void SendMessage(string methodName)
         {
@@ -153,10 +114,7 @@ namespace UnityEngine
             }
             foreach (Component component in m_Components.ToArray())
             {
-                if (!component.m_Destroyed)
-                {
-                    Messages.Send(component, methodName);
-                }
+                Messages.Send(component, methodName);
             }
         }
     }

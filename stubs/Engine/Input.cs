@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
 
         // Held from KeyDown until KeyUp.
         public static bool GetKey(KeyCode key)
@@ -21,12 +20,6 @@ namespace UnityEngine
             return s_Down.Contains(key);
         }
 
-        // True until the end of the next Step after KeyUp.
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return s_Up.Contains(key);
-        }
-
         internal static void Press(KeyCode key)
         {
             s_Held.Add(key);
@@ -36,19 +29,11 @@ namespace UnityEngine
         internal static void Release(KeyCode key)
         {
             s_Held.Remove(key);
-            s_Up.Add(key);
         }
 
         internal static void EndFrame()
         {
             s_Down.Clear();
-            s_Up.Clear();
-        }
-
-        internal static void Reset()
-        {
-            s_Held.Clear();
-            EndFrame();
         }
     }
 }

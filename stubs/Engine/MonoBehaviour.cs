@@ -17,7 +17,7 @@ namespace UnityEngine
                 Debug.LogError("StartCoroutine was given no routine.");
                 return null;
             }
-            if (m_Destroyed || m_GameObject == null || !m_GameObject.activeInHierarchy)
+            if (m_GameObject == null || !m_GameObject.activeInHierarchy)
             {
                 Debug.LogWarning("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;

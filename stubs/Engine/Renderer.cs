@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material sharedMaterial;
-        public bool enabled = true;
         private Material m_Instance;
 
         // This renderer's own copy of the shared material, made on first use.
@@ -19,11 +18,6 @@ namespace UnityEngine
                     sharedMaterial = m_Instance;
                 }
                 return m_Instance;
-            }
-            set
-            {
-                m_Instance = value;
-                sharedMaterial = value;
             }
         }
     }

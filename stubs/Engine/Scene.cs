@@ -113,7 +113,7 @@ namespace UnityEngine
 
         private static bool IsActive(Component component)
         {
-            return !component.m_Destroyed && component.m_GameObject != null && component.m_GameObject.activeInHierarchy;
+            return component.m_GameObject != null && component.m_GameObject.activeInHierarchy;
         }
 
         internal static void DisableBehaviour(Behaviour behaviour)
@@ -140,83 +140,6 @@ namespace UnityEngine
                     monoBehaviour.StopAllCoroutines();
                 }
             }
-        }
-
-        internal static void DestroyGameObject(GameObject go)
-        {
-            List<GameObject> subtree = Subtree(go);
-            foreach (GameObject member in subtree)
-            {
-                Deactivated(member);
-            }
-            foreach (GameObject member in subtree)
-            {
-                foreach (Component component in member.m_Components.ToArray())
-                {
-                    if (component.m_Awoken)
-                    {
-                        Messages.Send(component, "OnDestroy");
-                    }
-                }
-            }
-            go.transform.SetParentRaw(null);
-            foreach (GameObject member in subtree)
-            {
-                member.m_Destroyed = true;
-                foreach (Component component in member.m_Components)
-                {
-                    component.m_Destroyed = true;
-                }
-                s_All.Remove(member);
-                s_Roots.Remove(member);
-            }
-        }
-
-        internal static void DestroyComponent(Component component)
-        {
-            if (component is Transform)
-            {
-                Debug.LogError("Can't destroy the Transform of '" + component.name + "'; destroy its GameObject instead.");
-                return;
-            }
-            Behaviour behaviour = component as Behaviour;
-            if (behaviour != null)
-            {
-                DisableBehaviour(behaviour);
-            }
-            MonoBehaviour monoBehaviour = component as MonoBehaviour;
-            if (monoBehaviour != null)
-            {
-                monoBehaviour.StopAllCoroutines();
-            }
-            if (component.m_Awoken)
-            {
-                Messages.Send(component, "OnDestroy");
-            }
-            if (component.m_GameObject != null)
-            {
-                component.m_GameObject.m_Components.Remove(component);
-            }
-            component.m_Destroyed = true;
-        }
-
-        // Forgets every object and coroutine (tests that want a fresh scene).
-        internal static void Clear()
-        {
-            foreach (GameObject go in s_All)
-            {
-                go.m_Destroyed = true;
-                foreach (Component component in go.m_Components)
-                {
-                    component.m_Destroyed = true;
-                }
-            }
-            foreach (Coroutine coroutine in s_Coroutines.ToArray())
-            {
-                coroutine.Finish();
-            }
-            s_All.Clear();
-            s_Roots.Clear();
         }
     }
 }

@@ -25,12 +25,5 @@ namespace UnityEngine
             deltaTime = dt;
             frameCount++;
         }
-
-        internal static void Reset()
-        {
-            s_Time = 0;
-            deltaTime = 0f;
-            frameCount = 0;
-        }
     }
 }

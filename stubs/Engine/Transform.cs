@@ -52,7 +52,7 @@ namespace UnityEngine
             {
                 newParent.m_Children.Add(this);
             }
-            else if (!gameObject.m_Destroyed)
+            else
             {
                 Scene.s_Roots.Add(gameObject);
             }
@@ -96,40 +96,6 @@ namespace UnityEngine
                 Vector3 scale = m_Parent.lossyScale;
                 m_LocalPosition = new Vector3(Divide(offset.x, scale.x), Divide(offset.y, scale.y), Divide(offset.z, scale.z));
             }
-        }
-
-        public int childCount
-        {
-            get { return m_Children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
-
-        // A child by name, or a path of names such as "Panel/Title"; inactive children count too.
-        public Transform Find(string path)
-        {
-            Transform current = this;
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform child in current.m_Children)
-                {
-                    if (child.name == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                current = next;
-            }
-            return current;
         }
 
         // Turns by angle degrees about the axis (kept as Euler angles: exact for the x, y and z axes).

@@ -13,7 +13,6 @@ public class BetterList<T>
     public T this[int i]
     {
         get { return m_Items[i]; }
-        set { m_Items[i] = value; }
     }
 
     public void Add(T item)

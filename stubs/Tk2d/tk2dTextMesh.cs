@@ -32,6 +32,6 @@ public class tk2dTextMesh : MonoBehaviour
     public Bounds GetEstimatedMeshBoundsForString(string str)
     {
         int length = str != null ? str.Length : 0;
-        return new Bounds(Vector3.zero, new Vector3(length * 0.15f, 0.2f, 0f));
+        return new Bounds { size = new Vector3(length * 0.15f, 0.2f, 0f) };
     }
 }

@@ -75,7 +75,7 @@ namespace GoogleMobileAds.Api
                 Log("failed to load (No fill)");
                 if (OnAdFailedToLoad != null)
                 {
-                    OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+                    OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
                 }
             }
         }
