@@ -50,6 +50,11 @@ public class DialogAndAdRuleTests
     public void InterstitialThatFailsToLoad_ReturnsToPlayAtOnce()
     {
         InProcessGame.Start();
+        // An earlier advert screen's 8-second fallback can pop a later one before it shows,
+        // leaving its advert loaded: wait the fallbacks out, then let one screen show that advert.
+        Program.Wait(11f);
+        InProcessGame.Menus.PushMenu(InProcessGame.Menus.ChartboostMenu);
+        Assert.True(InProcessGame.OnPlay());
         AdServiceStandIn.Fill = false;
 
         InProcessGame.Menus.PushMenu(InProcessGame.Menus.ChartboostMenu);
