@@ -86,12 +86,20 @@ internal static class InProcessGame
     /// </summary>
     public static string Screen()
     {
+        return Printed(Program.PrintScreen);
+    }
+
+    /// <summary>
+    /// What the game prints (its log lines) while the action runs.
+    /// </summary>
+    public static string Printed(Action action)
+    {
         TextWriter console = Console.Out;
         var text = new StringWriter();
         Console.SetOut(text);
         try
         {
-            Program.PrintScreen();
+            action();
         }
         finally
         {

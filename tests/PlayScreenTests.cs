@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using ClickerEngine;
 using UnityEngine;
@@ -29,7 +30,8 @@ public class PlayScreenTests
     [Fact]
     public void IdleProduction_ABoughtGeneratorAddsBlocksOverTime()
     {
-        string prefs = HostProcess.Prefs("blocks s 120", "player_level s 1");
+        // the Stone Pick's first upgrade (x2) is owned, and the doubler
+        string prefs = HostProcess.Prefs("blocks s 120", "player_level s 1", "upgrade_count_2 i 1", "iap_block_doubler i 1");
 
         string output = HostProcess.Run(prefs, "click btn_Shop/ButtonScript", "wait 1", "click 001 Shop Button/btn_Buy",
             "key Escape", "wait 1", "screen", "wait 10", "screen");
@@ -37,9 +39,10 @@ public class PlayScreenTests
         int split = output.LastIndexOf("== screen");
         ulong before = HostProcess.Number(output.Substring(0, split), "Main/lbl_Blocks");
         ulong after = HostProcess.Number(output, "Main/lbl_Blocks");
-        Assert.Equal("1.0 blocks/s", HostProcess.Label(output, "Main/lbl_BlocksPerSecond"));
-        Assert.True(before <= 2, "blocks left after the buy: " + before);
-        Assert.InRange(after - before, 9UL, 11UL);
+        Assert.Equal("2.0 blocks/s", HostProcess.Label(output, "Main/lbl_BlocksPerSecond"));
+        Assert.InRange(after - before, 36UL, 44UL);
+        // the blocks mined gave experience, saved when the host quit at the end of its input
+        Assert.DoesNotContain("player_exp\tf\t0\n", File.ReadAllText(prefs));
     }
 
     [Fact]

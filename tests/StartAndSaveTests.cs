@@ -35,6 +35,7 @@ public class StartAndSaveTests
         string[] screens = output.Split("== screen: ");
         Assert.Equal(3, screens.Length);
         Assert.StartsWith("Play\n", screens[1]);
+        Assert.Contains("btn_Shop/ButtonScript", screens[1]);
         Assert.StartsWith("Play (dialog open)", screens[2]);
         Assert.Contains("Are you sure you want to quit?", screens[2]);
         Assert.Contains("user_time_closed", File.ReadAllText(prefs));

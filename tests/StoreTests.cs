@@ -69,10 +69,13 @@ public class StoreTests
         }
         Assert.Contains("000 IAP Button/lbl_Price: $2.99", screen);
         Assert.Contains("008 IAP Button/lbl_Price: $6.99", screen);
+        Assert.Contains("001 IAP Button/lbl_Desc: 10,000 Blocks", screen);
+        Assert.Contains("004 IAP Button/lbl_BestValue: MOST POPULAR", screen);
+        Assert.Contains("008 IAP Button/lbl_BestValue: BEST VALUE", screen);
 
         GameData.UnitsOfProduct.Value = 0;
         GameData.IAPCurrency.Value = 0;
-        billing.CompletePurchase(BillingItemCollection.GiftPackB);
+        Assert.Contains("[analytics] event In App Purchase", InProcessGame.Printed(() => billing.CompletePurchase(BillingItemCollection.GiftPackB)));
         billing.CompletePurchase(BillingItemCollection.IAPCurrencyPackC);
         Assert.Equal(50000UL, GameData.UnitsOfProduct.Value);
         Assert.Equal(300UL, GameData.IAPCurrency.Value);
@@ -98,6 +101,36 @@ public class StoreTests
         Assert.Equal(before + 2 * perTap, GameData.UnitsOfProduct.Value);
         InProcessGame.Open("btn_GetMore");
         Assert.Contains("000 IAP Button/lbl_Price: Bought", InProcessGame.Screen());
+    }
+
+    [Fact]
+    public void GetMore_PaidPackCompletesTheUpgradeOfflineProductionOrSkinWaitingOnIt()
+    {
+        InProcessGame.Start();
+        BillingManager billing = BillingManager.Find();
+        ClickGameManager game = ClickGameManager.Instance;
+
+        int clickUpgrades = game.GetNumUpgradesOfIndex(0);
+        int offlineLevel = SaveData.UserStats.OfflineProductionLevel;
+        InProcessGame.Open("btn_Upgrades");
+        GameData.UnitsOfProduct.Value = 0;
+        GameData.IAPCurrency.Value = 0;
+        Assert.True(Program.Click("000 Shop Button/btn_Buy"));
+        Assert.True(Program.Click("btn_Yes"));
+        billing.CompletePurchase(billing.LastRequested);
+        Assert.Equal(clickUpgrades + 1, game.GetNumUpgradesOfIndex(0));
+        Assert.True(Program.Click("UpgradeButton(Clone)/btn_Buy"));
+        Assert.True(Program.Click("btn_Yes"));
+        billing.CompletePurchase(billing.LastRequested);
+        Assert.Equal(offlineLevel + 1, SaveData.UserStats.OfflineProductionLevel);
+
+        InProcessGame.Start();
+        InProcessGame.Open("btn_Customise");
+        GameData.IAPCurrency.Value = 0;
+        Assert.True(Program.Click("001 Customise Button/ButtonScript"));
+        Assert.True(Program.Click("btn_Yes"));
+        billing.CompletePurchase(billing.LastRequested);
+        Assert.Equal("BlockTextures/oak-log", CustomisableItems.Instance.GetEquippedItem().TexturePath);
     }
 
     [Fact]
