@@ -9,14 +9,9 @@ public class TweenPosition : UITweener
     // Reuses the tween already on go or adds one; from the current localPosition to pos.
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition tween = go.GetComponent<TweenPosition>();
-        if (tween == null)
-        {
-            tween = go.AddComponent<TweenPosition>();
-        }
+        TweenPosition tween = Prepare<TweenPosition>(go, duration);
         tween.from = go.transform.localPosition;
         tween.to = pos;
-        tween.duration = duration;
         tween.Restart();
         return tween;
     }

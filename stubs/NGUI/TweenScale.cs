@@ -9,14 +9,9 @@ public class TweenScale : UITweener
     // Reuses the tween already on go or adds one; from the current localScale to scale.
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
-        TweenScale tween = go.GetComponent<TweenScale>();
-        if (tween == null)
-        {
-            tween = go.AddComponent<TweenScale>();
-        }
+        TweenScale tween = Prepare<TweenScale>(go, duration);
         tween.from = go.transform.localScale;
         tween.to = scale;
-        tween.duration = duration;
         tween.Restart();
         return tween;
     }

@@ -15,6 +15,18 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     private float m_Elapsed;
 
+    // The tween of type T already on go, or a new one there, set to run for duration.
+    protected static T Prepare<T>(GameObject go, float duration) where T : UITweener
+    {
+        T tween = go.GetComponent<T>();
+        if (tween == null)
+        {
+            tween = go.AddComponent<T>();
+        }
+        tween.duration = duration;
+        return tween;
+    }
+
     // Starts again from the beginning; a duration of 0 or less lands on the target at once.
     protected void Restart()
     {
