@@ -72,8 +72,8 @@ public class IAPButton : MonoBehaviour
 
     IEnumerator ShowShopMenu()
     {
-        // Does nothing while a message box is open; isClicked still stays true.
-        if (QuatenixMsgBox.IsShowingDialog()) yield break;
+        // Does nothing while a message box is open, and undoes the tap.
+        if (QuatenixMsgBox.IsShowingDialog()) { isClicked = false; yield break; }
         if (ShopButton.Instance.isClicked)
         {
             ShopButton.Instance.SwitchingWindow = true;

@@ -1,6 +1,7 @@
 using UnityEngine;
 
-namespace ClickerEngine {
+namespace ClickerEngine
+{
 public enum MenuState
 {
     /// <summary>

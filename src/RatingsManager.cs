@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class RatingsManager
 {
-	private const string StoreUrl = "market://details?id=com.example.mineclicker";
+	private const string StoreUrl = "market://details?id=com.example.game";
 	private const string RateStatusKey = "UserRateStatus";
 
 	public static void AskUserToRateApp()
@@ -15,7 +15,7 @@ public static class RatingsManager
 			return;
 		}
 
-		QuatenixMsgBox.Show( "Enjoying the game?", "Would you like to rate Mine Clicker?", QuatenixMsgBoxType.YES_NO, delegate( QuatenixMsgBoxResponse response ) {
+		QuatenixMsgBox.Show( "Enjoying the game?", "Would you like to rate the game?", QuatenixMsgBoxType.YES_NO, delegate( QuatenixMsgBoxResponse response ) {
 
 			if ( response == QuatenixMsgBoxResponse.YES )
 			{

@@ -67,8 +67,8 @@ public class ShopButton : MonoBehaviour
 
     IEnumerator ShowShopMenu()
     {
-        // Blocked by an open message box, though isClicked has already been set.
-        if (QuatenixMsgBox.IsShowingDialog()) yield break;
+        // Blocked by an open message box; the tap is undone so the next one opens the panel.
+        if (QuatenixMsgBox.IsShowingDialog()) { isClicked = false; yield break; }
         if (IAPButton.Instance.isClicked)
         {
             IAPButton.Instance.SwitchingWindow = true;

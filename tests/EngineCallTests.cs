@@ -1,4 +1,3 @@
-using System.IO;
 using ClickerEngine;
 using UnityEngine;
 using Xunit;
@@ -31,10 +30,13 @@ public class EngineCallTests
         Assert.Equal(moles + 1, game.GetNumGeneratorsOfIndex(2));
         Assert.Equal(game.CalcGeneratorCost(600, moles + 1), game.GetGeneratorCost<Level3Generator>());
 
+        GameData.IAPCurrency.Value = 3;
+        SaveData.SaveIAPCurrency();
         game.DeleteAllData();
         Assert.Equal(0, game.GetNumGeneratorsOfType<Level3Generator>());
         Assert.Equal(0f, game.GetProductPerSeconds());
         Assert.False(PlayerPrefs.HasKey("blocks"));
-        Assert.Equal(string.Empty, File.ReadAllText(PlayerPrefs.FilePath));
+        SaveData.LoadIAPCurrency();
+        Assert.Equal(0UL, GameData.IAPCurrency.Value);
     }
 }

@@ -70,6 +70,14 @@ internal static class HostProcess
         return ulong.Parse(Label(output, name), NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>
+    /// The value the game saved under the key in the prefs file.
+    /// </summary>
+    public static string Saved(string prefs, string key)
+    {
+        return File.ReadAllLines(prefs).Last(l => l.StartsWith(key + "\t")).Split('\t')[2];
+    }
+
     public static int Count(string output, string text)
     {
         return output.Split(text).Length - 1;

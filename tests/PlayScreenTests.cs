@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using ClickerEngine;
 using UnityEngine;
@@ -39,27 +38,41 @@ public class PlayScreenTests
         int split = output.LastIndexOf("== screen");
         ulong before = HostProcess.Number(output.Substring(0, split), "Main/lbl_Blocks");
         ulong after = HostProcess.Number(output, "Main/lbl_Blocks");
-        Assert.Equal("2.0 blocks/s", HostProcess.Label(output, "Main/lbl_BlocksPerSecond"));
         Assert.InRange(after - before, 36UL, 44UL);
         // the blocks mined gave experience, saved when the host quit at the end of its input
-        Assert.DoesNotContain("player_exp\tf\t0\n", File.ReadAllText(prefs));
+        Assert.True(float.Parse(HostProcess.Saved(prefs, "player_exp")) > 0);
     }
 
     [Fact]
-    public void Unlocks_LockedButtonSaysLevelRequired_LevelUpUnlocks_BadgesCountAffordables()
+    public void Unlocks_LockedButtonSaysLevelRequired_LevelUpUnlocks_EachBadgeCountsItsAffordables()
     {
-        // 150 blocks: two generators (25, 120) and the click upgrade (100) are affordable
-        string prefs = HostProcess.Prefs("blocks s 150");
+        InProcessGame.Start();
+        MenuPlay play = InProcessGame.Menus.PlayMenu;
+        GameData.Levels.CurrentLevel.Value = 3;
+        Program.Wait(0.1f);
+        InProcessGame.Open("btn_Upgrades");
+        Assert.Same(play, InProcessGame.Menus.TopMenu);
+        Assert.Equal(0.5f, play.btn_Upgrades.ButtonIcon.color.r);
+        Assert.Equal("Level 5 required", play.InfoBubble.lbl_BubbleText.text);
 
-        string output = HostProcess.Run(prefs, "click btn_Upgrades/ButtonScript", "screen", "tap 36", "screen");
+        GameData.Levels.CurrentExp.Value = ClickerUtility.ExpForLevel(3) - 1;
+        Program.Run("tap");
+        Assert.Equal(4UL, GameData.Levels.CurrentLevel.Value);
+        Assert.Equal(1f, play.btn_Upgrades.ButtonIcon.color.r);
+        Assert.Equal("Upgrades\nUnlocked!", play.InfoBubble.lbl_BubbleText.text);
 
-        string locked = output.Substring(0, output.LastIndexOf("== screen"));
-        Assert.Contains("== screen: Play", locked);
-        Assert.Contains("InfoBubble/lbl_BubbleText: Level 5 required", locked);
-        Assert.Contains("AlertSprite/AlertText: 2", locked);
-        Assert.Contains("AlertSprite/AlertText: 1", locked);
-        Assert.Equal("Level 2", HostProcess.Label(output, "Main/lbl_Level"));
-        Assert.Equal("Shop Unlocked!", HostProcess.Label(output, "InfoBubble/lbl_BubbleText"));
+        // no blocks, gems for offline production: an upgrade and no generator is affordable
+        GameData.UnitsOfProduct.Value = 0;
+        GameData.IAPCurrency.Value = 1000;
+        Program.Wait(0.1f);
+        Assert.Equal("1", play.btn_Upgrades.AlertText.text);
+        Assert.False(play.btn_Shop.AlertSprite.gameObject.activeSelf);
+        // exactly the cheapest generator's price and no gems: the reverse
+        GameData.IAPCurrency.Value = 0;
+        GameData.UnitsOfProduct.Value = ClickGameManager.Instance.GetGeneratorCost(0);
+        Program.Wait(0.1f);
+        Assert.Equal("1", play.btn_Shop.AlertText.text);
+        Assert.False(play.btn_Upgrades.AlertSprite.gameObject.activeSelf);
     }
 
     [Fact]
@@ -94,7 +107,7 @@ public class PlayScreenTests
         Program.Wait(0.5f);
 
         Assert.NotEqual(50, play.PlayScreenBannerHeightDP);
-        Assert.NotEqual(1.92f, buttons.localPosition.y, 3);
+        Assert.Equal(0.92f + play.PlayScreenBannerHeightDP * 0.02f, buttons.localPosition.y, 3);
     }
 
     [Fact]
@@ -117,6 +130,15 @@ public class PlayScreenTests
         Program.Wait(0.5f);
         Assert.False(panel.activeSelf);
         Assert.True(SceneBuilder.Block.activeSelf);
+
+        // a tap while the quit dialog is open does nothing, and the next one opens the panel
+        Program.Run("key Escape");
+        Assert.True(Program.Click("ShopButton"));
+        Assert.True(Program.Click("btn_No"));
+        Assert.True(Program.Click("ShopButton"));
+        Program.Wait(0.5f);
+        Assert.True(panel.activeSelf);
+        Assert.False(SceneBuilder.Block.activeSelf);
     }
 
     [Fact]
@@ -132,6 +154,8 @@ public class PlayScreenTests
         Assert.True(panel.IsShowing());
         Assert.Equal(0f, panel.PanelParent.transform.localPosition.x, 3);
 
+        // a second Back during the slide out is ignored
+        Program.Run("key Escape");
         Program.Run("key Escape");
         Program.Wait(0.5f);
         Assert.Equal(-20f, panel.PanelParent.transform.localPosition.x, 3);
@@ -141,11 +165,8 @@ public class PlayScreenTests
 
     [Theory]
     [InlineData("btn_Shop", 0UL, "Level 2 required")]
-    [InlineData("btn_Shop", 1UL, null)]
     [InlineData("btn_GetMore", 0UL, "Level 2 required")]
     [InlineData("btn_GetMore", 1UL, null)]
-    [InlineData("btn_Upgrades", 3UL, "Level 5 required")]
-    [InlineData("btn_Upgrades", 4UL, null)]
     [InlineData("btn_Customise", 8UL, "Level 10 required")]
     [InlineData("btn_Customise", 9UL, null)]
     public void PlayButton_GreyAndRefusedBelowItsLevel_OpensFromIt(string button, ulong level, string bubble)

@@ -13,15 +13,16 @@ public class StartAndSaveTests
         // two Stone Picks (1/s each) with their first upgrade (x2)
         string prefs = HostProcess.Prefs("blocks s 500", "gems s 7", "player_level s 3", "generator_count_1 i 2", "upgrade_count_2 i 1");
 
-        string output = HostProcess.Run(prefs, "screen");
+        string output = HostProcess.Run(prefs, "screen", "wait 10", "screen");
 
-        Assert.Contains("[notification] #1 at", output);
-        Assert.Contains("[notification] #2 at", output);
-        Assert.Contains("== screen: Play", output);
-        Assert.Equal("500", HostProcess.Label(output, "Main/lbl_Blocks"));
-        Assert.Equal("7", HostProcess.Label(output, "Main/lbl_Gems"));
-        Assert.Equal("Level 4", HostProcess.Label(output, "Main/lbl_Level"));
-        Assert.Equal("4.0 blocks/s", HostProcess.Label(output, "Main/lbl_BlocksPerSecond"));
+        string started = output.Substring(0, output.LastIndexOf("== screen"));
+        Assert.Contains("[notification] #1 at", started);
+        Assert.Contains("[notification] #2 at", started);
+        Assert.Contains("== screen: Play", started);
+        Assert.Equal("500", HostProcess.Label(started, "Main/lbl_Blocks"));
+        Assert.Equal("7", HostProcess.Label(started, "Main/lbl_Gems"));
+        Assert.Equal("Level 4", HostProcess.Label(started, "Main/lbl_Level"));
+        Assert.InRange(HostProcess.Number(output, "Main/lbl_Blocks"), 536UL, 544UL);
     }
 
     [Fact]
@@ -49,6 +50,8 @@ public class StartAndSaveTests
             "user_time_closed s " + DateTime.Now.AddHours(-20).Ticks);
 
         string first = HostProcess.Run(prefs, "screen", "quit");
+        DateTime closed = new DateTime(long.Parse(HostProcess.Saved(prefs, "user_time_closed")));
+        DateTime started = DateTime.Now;
         string second = HostProcess.Run(prefs, "screen");
 
         Assert.Contains("Welcome Back! You earned 10,800 blocks while offline.", first);
@@ -56,6 +59,8 @@ public class StartAndSaveTests
         Assert.Contains("[notification] #2 at", first.Substring(first.LastIndexOf("== screen")));
         Assert.Contains("Your offline production has ended", first);
         Assert.DoesNotContain("Welcome Back!", second);
-        Assert.Equal(10800UL, HostProcess.Number(second, "Main/lbl_Blocks"));
+        // the saved blocks, and a quarter of the seconds since the saved close time
+        Assert.InRange(HostProcess.Number(second, "Main/lbl_Blocks"), 10800 + (ulong)(started - closed).TotalSeconds / 4,
+            10800 + (ulong)(DateTime.Now - closed).TotalSeconds / 4);
     }
 }

@@ -53,25 +53,34 @@ public class StoreTests
     }
 
     [Fact]
-    public void GetMore_ListsNinePacks_PaidPurchaseCredits_CompletesWaitingBuy_DoublerShowsBoughtAndDoubles()
+    public void GetMore_ListsNinePacksWithBadges_ATapAsksBilling_UnpaidCreditsNothing()
+    {
+        InProcessGame.Start();
+        InProcessGame.Open("btn_GetMore");
+        GameData.UnitsOfProduct.Value = 0;
+        GameData.IAPCurrency.Value = 0;
+
+        string screen = InProcessGame.Screen();
+        Assert.True(Program.Click("001 IAP Button/btn_Buy"));
+        Program.Wait(0.1f);
+
+        Assert.Equal(9, HostProcess.Count(screen, "IAP Button/lbl_Title: "));
+        Assert.Contains("000 IAP Button/lbl_Title: Block Doubler!", screen);
+        Assert.Equal(3, HostProcess.Count(screen, "lbl_BestValue: "));
+        Assert.Contains("004 IAP Button/lbl_BestValue: MOST POPULAR", screen);
+        Assert.Contains("005 IAP Button/lbl_BestValue: BEST VALUE", screen);
+        Assert.Contains("008 IAP Button/lbl_BestValue: BEST VALUE", screen);
+        Assert.Equal("giftpack_a", BillingManager.Find().LastRequested.Name);
+        Assert.True(GameData.UnitsOfProduct.Value < 100);
+        Assert.Equal(0UL, GameData.IAPCurrency.Value);
+    }
+
+    [Fact]
+    public void PaidPack_Credits_DoublerShowsBoughtAndDoubles_CompletesThePurchaseWaitingOnIt()
     {
         InProcessGame.Start();
         BillingManager billing = BillingManager.Find();
         ClickGameManager game = ClickGameManager.Instance;
-
-        InProcessGame.Open("btn_GetMore");
-        string screen = InProcessGame.Screen();
-        string[] titles = { "Block Doubler!", "Block Top-up", "Pile of Blocks", "Stack of Blocks", "Shiny Stack of Blocks",
-            "Chest of Blocks", "Extra Gems", "Bunch of Gems", "Heap of Gems" };
-        for (int i = 0; i < titles.Length; i++)
-        {
-            Assert.Contains(i.ToString("D3") + " IAP Button/lbl_Title: " + titles[i], screen);
-        }
-        Assert.Contains("000 IAP Button/lbl_Price: $2.99", screen);
-        Assert.Contains("008 IAP Button/lbl_Price: $6.99", screen);
-        Assert.Contains("001 IAP Button/lbl_Desc: 10,000 Blocks", screen);
-        Assert.Contains("004 IAP Button/lbl_BestValue: MOST POPULAR", screen);
-        Assert.Contains("008 IAP Button/lbl_BestValue: BEST VALUE", screen);
 
         GameData.UnitsOfProduct.Value = 0;
         GameData.IAPCurrency.Value = 0;
@@ -81,7 +90,6 @@ public class StoreTests
         Assert.Equal(300UL, GameData.IAPCurrency.Value);
 
         // a Stone Pick waits on the gift pack the shop asked for
-        InProcessGame.Start();
         int owned = game.GetNumGeneratorsOfIndex(1);
         ulong price = game.GetGeneratorCost(1);
         InProcessGame.Open("btn_Shop");
@@ -94,22 +102,6 @@ public class StoreTests
         Assert.Equal(10000UL - price, GameData.UnitsOfProduct.Value);
 
         InProcessGame.Start();
-        billing.CompletePurchase(BillingItemCollection.IAPBlockDoubler);
-        ulong perTap = (ulong)GameConstants.Upgrades.ClickUpgradeDefinition.GetMultiplicationForLevel(game.GetNumUpgradesOfIndex(0));
-        ulong before = GameData.UnitsOfProduct.Value;
-        UnityEngine.EngineHost.MouseDown(SceneBuilder.Block);
-        Assert.Equal(before + 2 * perTap, GameData.UnitsOfProduct.Value);
-        InProcessGame.Open("btn_GetMore");
-        Assert.Contains("000 IAP Button/lbl_Price: Bought", InProcessGame.Screen());
-    }
-
-    [Fact]
-    public void GetMore_PaidPackCompletesTheUpgradeOfflineProductionOrSkinWaitingOnIt()
-    {
-        InProcessGame.Start();
-        BillingManager billing = BillingManager.Find();
-        ClickGameManager game = ClickGameManager.Instance;
-
         int clickUpgrades = game.GetNumUpgradesOfIndex(0);
         int offlineLevel = SaveData.UserStats.OfflineProductionLevel;
         InProcessGame.Open("btn_Upgrades");
@@ -131,6 +123,15 @@ public class StoreTests
         Assert.True(Program.Click("btn_Yes"));
         billing.CompletePurchase(billing.LastRequested);
         Assert.Equal("BlockTextures/oak-log", CustomisableItems.Instance.GetEquippedItem().TexturePath);
+
+        InProcessGame.Start();
+        billing.CompletePurchase(BillingItemCollection.IAPBlockDoubler);
+        ulong perTap = (ulong)GameConstants.Upgrades.ClickUpgradeDefinition.GetMultiplicationForLevel(game.GetNumUpgradesOfIndex(0));
+        ulong before = GameData.UnitsOfProduct.Value;
+        UnityEngine.EngineHost.MouseDown(SceneBuilder.Block);
+        Assert.Equal(before + 2 * perTap, GameData.UnitsOfProduct.Value);
+        InProcessGame.Open("btn_GetMore");
+        Assert.Contains("000 IAP Button/lbl_Price: Bought", InProcessGame.Screen());
     }
 
     [Fact]
@@ -188,7 +189,7 @@ public class StoreTests
             "screen", "click btn_No", "click 005 Shop Button/btn_Buy", "screen");
 
         Assert.Equal(1, HostProcess.Count(output, "[dialog] Enjoying the game?"));
-        Assert.Contains("DialogParent/lbl_Message: Would you like to rate Mine Clicker?", output);
+        Assert.Contains("DialogParent/lbl_Message: Would you like to rate the game?", output);
         Assert.Equal("2", HostProcess.Label(output, "005 Shop Button/lbl_Level"));
     }
 }

@@ -16,7 +16,6 @@ namespace ClickerEngine
 
         public tk2dTextMesh lbl_Blocks;
         public tk2dTextMesh lbl_Gems;
-        public tk2dTextMesh lbl_BlocksPerSecond;
         public tk2dTextMesh lbl_Level;
         public tk2dSprite spr_Gem;
         public Renderer ClickerRenderer;
@@ -57,8 +56,6 @@ namespace ClickerEngine
                 GameData.clicksPerSecond = GameData.clicks;
                 GameData.clicks = 0;
             }
-
-            lbl_BlocksPerSecond.text = ClickGameManager.Instance.GetProductPerSeconds().ToString("N1") + " blocks/s";
         }
 
         private void OnApplicationQuit()

@@ -617,8 +617,7 @@ namespace ClickerEngine
 
 			for ( int i = 0; i < GameConstants.GeneratorDefinitions.Length; ++i )
 			{
-				// Strictly greater, so an exact balance does not count as affordable.
-				if ( GameConstants.GeneratorDefinitions[i].Available && GameData.UnitsOfProduct.Value > GetGeneratorCost( i ) )
+				if ( GameConstants.GeneratorDefinitions[i].Available && GameData.UnitsOfProduct.Value >= GetGeneratorCost( i ) )
 				{
 					total++;
 				}

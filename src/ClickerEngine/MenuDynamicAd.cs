@@ -61,18 +61,20 @@ namespace ClickerEngine
         {
             // Slides to x = -20, the same side the shop panel hides to. OnFinish runs only after
             // the full TWEEN_TIME.
+            m_Animating = true;
             TweenPosition.Begin(PanelParent, TWEEN_TIME, new Vector3(-20f, 0, 0)).method = UITweener.Method.EaseInOut;
 
             yield return new WaitForSeconds(TWEEN_TIME);
+            m_Animating = false;
 
             OnFinish();
         }
 
         public override void OnBackButtonPressed()
         {
-            // There is no m_Animating guard, so repeated presses can start several hide coroutines
-            // and pop more than once.
-            StartCoroutine(OnAnimatedHide(() => { MenuManager.Instance.PopMenu(); }));
+            // Back presses during a slide are ignored, so a second pop cannot be queued.
+            if (!m_Animating)
+                StartCoroutine(OnAnimatedHide(() => { MenuManager.Instance.PopMenu(); }));
         }
 
         private void BackButton_onTouchUpInside(object sender, System.EventArgs e)

@@ -13,7 +13,7 @@ namespace UnityEngine
         // Values are int, float or string; loaded from the file on first use.
         private static Dictionary<string, object> s_Values;
 
-        // CLICKER_PREFS if set, else <ApplicationData>/MineClicker/playerprefs.txt. Setting it drops what was loaded.
+        // CLICKER_PREFS if set, else <ApplicationData>/ClickerGame/playerprefs.txt. Setting it drops what was loaded.
         public static string FilePath
         {
             get
@@ -23,7 +23,7 @@ namespace UnityEngine
                     string fromEnvironment = Environment.GetEnvironmentVariable("CLICKER_PREFS");
                     s_FilePath = !string.IsNullOrEmpty(fromEnvironment)
                         ? fromEnvironment
-                        : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MineClicker", "playerprefs.txt");
+                        : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ClickerGame", "playerprefs.txt");
                 }
                 return s_FilePath;
             }
