@@ -1,6 +1,5 @@
 // Part of the Unity engine stand-in (the engine is not here): Instantiate's deep copy of an object tree.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -10,24 +9,10 @@ namespace UnityEngine
     {
         private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+        // The game instantiates GameObjects only.
         internal static Object Clone(Object original)
         {
-            GameObject go = original as GameObject;
-            if (go != null)
-            {
-                return CloneTree(go, new Dictionary<Object, Object>());
-            }
-            Component component = original as Component;
-            if (component != null)
-            {
-                Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-                CloneTree(component.gameObject, map);
-                return map[component];
-            }
-            // Assets (materials, textures, clips): a shallow copy.
-            Object copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-            copy.name = original.name + "(Clone)";
-            return copy;
+            return CloneTree((GameObject)original, new Dictionary<Object, Object>());
         }
 
         // The copy is built inactive, its fields are copied with references inside the tree pointed at the
@@ -117,39 +102,14 @@ namespace UnityEngine
             return type == typeof(MonoBehaviour) || type == typeof(Behaviour) || type == typeof(Component) || type == typeof(Object);
         }
 
-        // A GameObject or Component of the copied tree becomes its copy; arrays and lists are new, with
-        // their elements mapped the same way; anything else is kept as it is.
+        // A GameObject or Component of the copied tree becomes its copy; anything else is kept as it is.
         private static object Remap(object value, Dictionary<Object, Object> map)
         {
-            if (value == null)
-            {
-                return null;
-            }
             Object engineObject = value as Object;
             if ((object)engineObject != null)
             {
                 Object copy;
                 return map.TryGetValue(engineObject, out copy) ? copy : value;
-            }
-            Array array = value as Array;
-            if (array != null && array.Rank == 1)
-            {
-                Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++)
-                {
-                    copy.SetValue(Remap(array.GetValue(i), map), i);
-                }
-                return copy;
-            }
-            Type type = value.GetType();
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList copy = (IList)Activator.CreateInstance(type);
-                foreach (object item in (IList)value)
-                {
-                    copy.Add(Remap(item, map));
-                }
-                return copy;
             }
             return value;
         }

@@ -11,8 +11,7 @@ namespace UnityEngine
         {
             NextFrame,
             Seconds,
-            EndOfFrame,
-            OtherCoroutine
+            EndOfFrame
         }
 
         private readonly MonoBehaviour m_Owner;
@@ -21,7 +20,6 @@ namespace UnityEngine
         private Wait m_Wait;
         private double m_ResumeTime;
         private int m_YieldFrame;
-        private Coroutine m_Awaited;
         internal bool m_Done;
 
         // Float steps such as 0.1f do not add up exactly; a wait this close to its end counts as over.
@@ -44,8 +42,6 @@ namespace UnityEngine
             {
                 case Wait.Seconds:
                     return time + TimeTolerance >= m_ResumeTime;
-                case Wait.OtherCoroutine:
-                    return m_Awaited.m_Done;
                 default:
                     return true;
             }
@@ -97,7 +93,6 @@ namespace UnityEngine
                     continue;
                 }
                 WaitForSeconds seconds = yielded as WaitForSeconds;
-                Coroutine other = yielded as Coroutine;
                 if (seconds != null)
                 {
                     m_Wait = Wait.Seconds;
@@ -106,11 +101,6 @@ namespace UnityEngine
                 else if (yielded is WaitForEndOfFrame)
                 {
                     m_Wait = Wait.EndOfFrame;
-                }
-                else if (other != null && other != this)
-                {
-                    m_Wait = Wait.OtherCoroutine;
-                    m_Awaited = other;
                 }
                 else
                 {
@@ -128,7 +118,6 @@ namespace UnityEngine
             }
             m_Done = true;
             m_Stack.Clear();
-            m_Awaited = null;
             m_Owner.m_Coroutines.Remove(this);
             Scene.s_Coroutines.Remove(this);
         }

@@ -58,14 +58,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
-            if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
-            {
-                throw new ArgumentException("AddComponent needs a concrete Component type, not " + componentType);
-            }
-            if (componentType == typeof(Transform))
-            {
-                throw new ArgumentException("Every GameObject already has its Transform.");
-            }
             Component component = CreateComponent(componentType);
             Scene.ActivateComponent(component);
             return component;

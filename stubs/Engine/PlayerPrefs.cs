@@ -108,14 +108,12 @@ namespace UnityEngine
                     type = "s";
                     written = (string)value;
                 }
-                text.Append(Escape(key)).Append('\t').Append(type).Append('\t').Append(Escape(written)).Append('\n');
+                text.Append(key).Append('\t').Append(type).Append('\t').Append(written).Append('\n');
             }
             string path = FilePath;
             string directory = Path.GetDirectoryName(Path.GetFullPath(path));
             Directory.CreateDirectory(directory);
-            string temporary = path + ".tmp";
-            File.WriteAllText(temporary, text.ToString(), new UTF8Encoding(false));
-            File.Move(temporary, path, true);
+            File.WriteAllText(path, text.ToString(), new UTF8Encoding(false));
         }
 
         private static Dictionary<string, object> Values
@@ -144,8 +142,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                string key = Unescape(parts[0]);
-                string value = Unescape(parts[2]);
+                string key = parts[0];
+                string value = parts[2];
                 int intValue;
                 float floatValue;
                 if (parts[1] == "i" && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out intValue))
@@ -162,30 +160,6 @@ namespace UnityEngine
                 }
             }
             return values;
-        }
-
-        private static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string text)
-        {
-            StringBuilder result = new StringBuilder(text.Length);
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (c == '\\' && i + 1 < text.Length)
-                {
-                    char next = text[++i];
-                    result.Append(next == 't' ? '\t' : next == 'n' ? '\n' : next == 'r' ? '\r' : next);
-                }
-                else
-                {
-                    result.Append(c);
-                }
-            }
-            return result.ToString();
         }
     }
 }

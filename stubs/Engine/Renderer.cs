@@ -3,19 +3,16 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public Material sharedMaterial;
         private Material m_Instance;
 
-        // This renderer's own copy of the shared material, made on first use.
+        // This renderer's own material, made on first use.
         public Material material
         {
             get
             {
                 if (m_Instance == null)
                 {
-                    m_Instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material();
-                    m_Instance.name = m_Instance.name + " (Instance)";
-                    sharedMaterial = m_Instance;
+                    m_Instance = new Material();
                 }
                 return m_Instance;
             }

@@ -8,12 +8,6 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
-        // A Texture2D placeholder.
-        public static Object Load(string path)
-        {
-            return Load<Texture2D>(path);
-        }
-
         // An AudioClip for AudioClip, a Texture2D for any image type (or Object), else a new T.
         public static T Load<T>(string path) where T : Object
         {

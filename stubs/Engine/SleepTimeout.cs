@@ -1,9 +1,8 @@
-// Stand-in for Unity's SleepTimeout (the engine is not here): the special values of Screen.sleepTimeout.
+// Stand-in for Unity's SleepTimeout (the engine is not here): the special value of Screen.sleepTimeout that the game sets.
 namespace UnityEngine
 {
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 }

@@ -17,10 +17,6 @@ namespace UnityEngine
 
         internal static void Advance(float dt)
         {
-            if (dt < 0f)
-            {
-                dt = 0f;
-            }
             s_Time += dt;
             deltaTime = dt;
             frameCount++;

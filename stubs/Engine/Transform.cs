@@ -25,14 +25,6 @@ namespace UnityEngine
                 {
                     return;
                 }
-                for (Transform t = value; t != null; t = t.m_Parent)
-                {
-                    if (ReferenceEquals(t, this))
-                    {
-                        Debug.LogError("Can't make '" + name + "' a child of itself or of its own child.");
-                        return;
-                    }
-                }
                 Scene.ChangeHierarchy(gameObject, delegate { SetParentRaw(value); });
             }
         }
@@ -94,7 +86,7 @@ namespace UnityEngine
                 }
                 Vector3 offset = value - m_Parent.position;
                 Vector3 scale = m_Parent.lossyScale;
-                m_LocalPosition = new Vector3(Divide(offset.x, scale.x), Divide(offset.y, scale.y), Divide(offset.z, scale.z));
+                m_LocalPosition = new Vector3(offset.x / scale.x, offset.y / scale.y, offset.z / scale.z);
             }
         }
 
@@ -102,20 +94,12 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle)
         {
             float length = (float)System.Math.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
-            if (length > 0f)
-            {
-                Rotate(axis * (angle / length));
-            }
+            Rotate(axis * (angle / length));
         }
 
         public void Rotate(Vector3 eulers)
         {
             eulerAngles = m_EulerAngles + eulers;
-        }
-
-        private static float Divide(float value, float scale)
-        {
-            return scale == 0f ? 0f : value / scale;
         }
 
         private static Vector3 Wrap(Vector3 angles)

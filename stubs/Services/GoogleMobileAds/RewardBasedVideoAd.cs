@@ -25,11 +25,10 @@ namespace GoogleMobileAds.Api
             {
                 return;
             }
-            Reward reward = new Reward { Type = "gems", Amount = 1 };
-            Log("rewarded " + reward.Amount + " " + reward.Type);
+            Log("rewarded");
             if (OnAdRewarded != null)
             {
-                OnAdRewarded(this, reward);
+                OnAdRewarded(this, new Reward());
             }
         }
     }
