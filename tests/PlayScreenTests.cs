@@ -40,7 +40,7 @@ public class PlayScreenTests
         ulong after = HostProcess.Number(output, "Main/lbl_Blocks");
         Assert.InRange(after - before, 36UL, 44UL);
         // the blocks mined gave experience, saved when the host quit at the end of its input
-        Assert.True(float.Parse(HostProcess.Saved(prefs, "player_exp")) > 0);
+        Assert.True(float.Parse(HostProcess.Saved(prefs, "player_exp"), System.Globalization.CultureInfo.InvariantCulture) > 0);
     }
 
     [Fact]
