@@ -51,9 +51,9 @@ public class UICustomiseButtonComponent : MonoBehaviour
             lbl_ItemPrice.text = "OWNED";
         }
 
-        // The level needed is lowered by one before it is compared with CurrentLevel. A
-        // LevelRequired of 0 would wrap to the largest ulong when cast.
-        if (ClickerEngine.GameData.Levels.CurrentLevel.Value >= (ulong)(ActiveDef.LevelRequired -1))
+        // The level needed is lowered by one before it is compared with CurrentLevel, in signed
+        // numbers so that a LevelRequired of 0 is open from the start.
+        if ((long)ClickerEngine.GameData.Levels.CurrentLevel.Value >= (long)(ActiveDef.LevelRequired -1))
         {
             lbl_UnlockText.gameObject.SetActive(false);
             ButtonScript.gameObject.SetActive(true);

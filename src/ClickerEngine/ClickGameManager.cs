@@ -207,6 +207,7 @@ namespace ClickerEngine
 		public void DeleteAllData()
 		{
 			m_ProductGenerators.Clear();
+			m_ProductUpgrades.Clear();
 
 			SaveData._DELETE_ALL();
 		}
@@ -352,7 +353,7 @@ namespace ClickerEngine
 		
 		public float GetProductGeneratorMultiplier( int index, int offset )
 		{
-			int numUpgrades = ClickGameManager.Instance.GetNumUpgradesOfIndex( index );
+			int numUpgrades = ClickGameManager.Instance.GetNumUpgradesOfIndex( index + 1 );
 			return GameConstants.Upgrades.UpgradeDefinitions[ index ].GetMultiplicationForLevel( numUpgrades + offset );
 		}
 
@@ -435,6 +436,7 @@ namespace ClickerEngine
 					saveData.SaveNumberOfUpgrades( m_ProductUpgrades );
 
 					QuatenixAnalytics.BoughtItem( up.GetType().ToString(), up.Cost);
+					return true;
 				}
 				else if ( showIAP )
 				{

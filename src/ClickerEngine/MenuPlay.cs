@@ -71,9 +71,11 @@ namespace ClickerEngine
 
         /// <summary>
         /// Starting at ulong.MaxValue makes the first assignment in OnUpdate differ from any real
-        /// level, so the unlock colours are applied on the first frame.
+        /// level, so the unlock colours are applied on the first frame; the unlock bubbles wait for
+        /// a level reached after that.
         /// </summary>
         private ulong _PlayerLevel = ulong.MaxValue;
+        private bool m_PlayerLevelSeen;
         public ulong PlayerLevel
         {
             get { return _PlayerLevel; }
@@ -108,17 +110,17 @@ namespace ClickerEngine
         {
             // These checks run only when the level changes, so each unlock bubble shows once per
             // level reached, not every frame.
-            if (PlayerLevel == 1)
+            if (m_PlayerLevelSeen && PlayerLevel == 1)
             {
                 InfoBubble.Show("Shop\nUnlocked!", btn_Shop.ButtonScript.transform.position.x);
             }
 
-            if (PlayerLevel == 4)
+            if (m_PlayerLevelSeen && PlayerLevel == 4)
             {
                 InfoBubble.Show("Upgrades\nUnlocked!", btn_Upgrades.ButtonScript.transform.position.x);
             }
 
-            if (PlayerLevel == 9)
+            if (m_PlayerLevelSeen && PlayerLevel == 9)
             {
                 InfoBubble.Show("Customisation\nUnlocked!", btn_Customise.ButtonScript.transform.position.x);
             }
@@ -129,6 +131,7 @@ namespace ClickerEngine
             btn_GetMore.SetColor(PlayerLevel >= 1 ? BUTTON_ENABLED_COLOR : BUTTON_DISABLED_COLOR);
             btn_Upgrades.SetColor(PlayerLevel >= 4 ? BUTTON_ENABLED_COLOR : BUTTON_DISABLED_COLOR);
             btn_Customise.SetColor(PlayerLevel >= 9 ? BUTTON_ENABLED_COLOR : BUTTON_DISABLED_COLOR);
+            m_PlayerLevelSeen = true;
         }
 
         #endregion
@@ -459,11 +462,9 @@ namespace ClickerEngine
         {
             _PlayScreenBanner = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.SmartBanner,
                 AdPosition.Bottom);
-            _PlayScreenBanner.LoadAd(new AdRequest.Builder().Build());
-            // The handlers are attached after LoadAd is called, so an ad that loads or fails at
-            // once would not move the buttons.
             _PlayScreenBanner.OnAdLoaded += OnPlayScreenBannerAdLoaded;
             _PlayScreenBanner.OnAdFailedToLoad += OnPlayScreenBannerAdFailedToLoad;
+            _PlayScreenBanner.LoadAd(new AdRequest.Builder().Build());
         }
 
         /// <summary>
