@@ -27,7 +27,7 @@ namespace ClickerEngine
 		private List<ProductUpgrade> m_ProductUpgrades = new List<ProductUpgrade>();
 		
 		// timers etc.
-		private float timeSinceLastAutosave = Time.time;
+		private float timeOfLastAutosave = Time.time;
 
 		private bool m_HasInitialized;
 
@@ -168,9 +168,9 @@ namespace ClickerEngine
 		private void CheckForAutosave()
 		{
 			// Time.time counts seconds since startup, so the interval restarts on every launch.
-			if ( Time.time - timeSinceLastAutosave > GameConstants.TimeBetweenAutosaves )
+			if ( Time.time - timeOfLastAutosave > GameConstants.TimeBetweenAutosaves )
 			{
-				timeSinceLastAutosave = Time.time;
+				timeOfLastAutosave = Time.time;
 				// Upgrades are not saved here; OnBuyUpgrade saves them on each purchase.
 				saveData.SaveNumberOfCurrency( GameData.UnitsOfProduct.Value );
 				saveData.SaveNumberOfGenerators( m_ProductGenerators );
