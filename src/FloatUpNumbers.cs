@@ -40,11 +40,11 @@ public class FloatUpNumbers : MonoBehaviour
         CachedLabel.text = lbl;
         Vector3 pos = Vector3.zero;
         // Starts at a random offset of up to ±0.8 on each axis.
-        pos.x += ((0.8f - Random.value * 1.6f));
-        pos.y += ((0.8f - Random.value * 1.6f));
+        pos.x += 0.8f - Random.value * 1.6f;
+        pos.y += 0.8f - Random.value * 1.6f;
         CachedTransform.localPosition = pos;
         // Random.Range with ints excludes the upper bound, so it rises 2, 3 or 4 units.
-        TweenPosition.Begin(CachedGameObject, 1.0f, pos + (Vector3.up * ((float)Random.Range(2, 5)))).method = UITweener.Method.EaseIn;
+        TweenPosition.Begin(CachedGameObject, 1.0f, pos + Vector3.up * Random.Range(2, 5)).method = UITweener.Method.EaseIn;
         StartCoroutine(FadeNumber());
     }
 

@@ -53,7 +53,7 @@ public class UICustomiseButtonComponent : MonoBehaviour
 
         // The level needed is lowered by one before it is compared with CurrentLevel, in signed
         // numbers so that a LevelRequired of 0 is open from the start.
-        if ((long)ClickerEngine.GameData.Levels.CurrentLevel.Value >= (long)(ActiveDef.LevelRequired -1))
+        if ((long)ClickerEngine.GameData.Levels.CurrentLevel.Value >= ActiveDef.LevelRequired - 1)
         {
             lbl_UnlockText.gameObject.SetActive(false);
             ButtonScript.gameObject.SetActive(true);

@@ -151,7 +151,7 @@ namespace ClickerEngine
 				// how much product/blocks I make per second
 				float productPerSeconds = GetProductPerSeconds();
 				// how much product I made in the entire time the app was closed
-				long totalEarnedOffline = (long)((float)timeClosedInSeconds * productPerSeconds);
+				long totalEarnedOffline = (long)(timeClosedInSeconds * productPerSeconds);
 				long percentageOfBlocksOffline = totalEarnedOffline * SaveData.UserStats.OfflineProductionPercent / 100;
 
 				// The message needs more than 5 minutes away, but the blocks below are granted for
@@ -463,40 +463,38 @@ namespace ClickerEngine
 				// Every later match overwrites an earlier one, so among the packs whose reward
 				// covers the shortfall, the one checked last wins. If none covers it, the full IAP
 				// menu opens.
-				if ( (ulong)GameConstants.IAPGiftPackEReward >= (ulong)(cost.Cost-GameData.UnitsOfProduct.Value) )
+				if ( GameConstants.IAPGiftPackEReward >= cost.Cost-GameData.UnitsOfProduct.Value )
 				{
 					bi = BillingItemCollection.GiftPackE;
 				}
-				if ( (ulong)GameConstants.IAPGiftPackDReward >= (ulong)(cost.Cost-GameData.UnitsOfProduct.Value) )
+				if ( GameConstants.IAPGiftPackDReward >= cost.Cost-GameData.UnitsOfProduct.Value )
 				{
 					bi = BillingItemCollection.GiftPackD;
 				}
-				if ( (ulong)GameConstants.IAPGiftPackCReward >= (ulong)(cost.Cost-GameData.UnitsOfProduct.Value) )
+				if ( GameConstants.IAPGiftPackCReward >= cost.Cost-GameData.UnitsOfProduct.Value )
 				{
 					bi = BillingItemCollection.GiftPackC;
 				}
-				if ( (ulong)GameConstants.IAPGiftPackBReward >= (ulong)(cost.Cost-GameData.UnitsOfProduct.Value) )
+				if ( GameConstants.IAPGiftPackBReward >= cost.Cost-GameData.UnitsOfProduct.Value )
 				{
 					bi = BillingItemCollection.GiftPackB;
 				}
-				if ( (ulong)GameConstants.IAPGiftPackAReward >= (ulong)(cost.Cost-GameData.UnitsOfProduct.Value) )
+				if ( GameConstants.IAPGiftPackAReward >= cost.Cost-GameData.UnitsOfProduct.Value )
 				{
 					bi = BillingItemCollection.GiftPackA;
 				}
 			}
 			else
 			{
-				// Both values are cast to long before subtracting, so the shortfall is computed as
-				// a signed difference.
-				if ( GameConstants.IAPDiamondPackCReward >= (ulong)((long)cost.Cost-(long)GameData.IAPCurrency.Value) )
+				if ( GameConstants.IAPDiamondPackCReward >= cost.Cost-GameData.IAPCurrency.Value )
 				{
 					bi = BillingItemCollection.IAPCurrencyPackC;
 				}
-				if ( GameConstants.IAPDiamondPackBReward >= (ulong)((long)cost.Cost-(long)GameData.IAPCurrency.Value) )
+				if ( GameConstants.IAPDiamondPackBReward >= cost.Cost-GameData.IAPCurrency.Value )
 				{
 					bi = BillingItemCollection.IAPCurrencyPackB;
 				}
-				if ( GameConstants.IAPDiamondPackAReward >= (ulong)((long)cost.Cost-(long)GameData.IAPCurrency.Value) )
+				if ( GameConstants.IAPDiamondPackAReward >= cost.Cost-GameData.IAPCurrency.Value )
 				{
 					bi = BillingItemCollection.IAPCurrencyPackA;
 				}

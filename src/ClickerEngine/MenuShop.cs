@@ -148,7 +148,7 @@ namespace ClickerEngine
 
         private void SetupGeneratorText(int index)
         {
-            m_ShopButtons[index].lbl_ItemTitle.text = (GameConstants.GeneratorDefinitions[index]).Name; 
+            m_ShopButtons[index].lbl_ItemTitle.text = GameConstants.GeneratorDefinitions[index].Name; 
             QuatenixUtility.ScaleTextMeshForWidth(m_ShopButtons[index].lbl_ItemTitle, MaxWidth);
 
             m_ShopButtons[index].lbl_BlocksPerSecond.text = "+" + GetGeneratorBlocksPerSecond(index);

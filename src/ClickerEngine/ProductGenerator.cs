@@ -25,7 +25,7 @@ namespace ClickerEngine
 		{
 			// The upgrade definition is read at id, but the upgrade count is read at id+1. For
 			// example, 2 per second over a 0.5 s frame with a multiplier of 1 adds 1.0.
-			float val = Time.deltaTime * 1.0f * ProductPerSecond * GameConstants.Upgrades.UpgradeDefinitions[id].GetMultiplicationForLevel(save.numberOfUpgrades[id+1]);
+			float val = Time.deltaTime * ProductPerSecond * GameConstants.Upgrades.UpgradeDefinitions[id].GetMultiplicationForLevel(save.numberOfUpgrades[id+1]);
 			GameData.NewlyGeneratedProduct += val * ( GameData.HasBlockDoubler ? 2 : 1 );
 			// The fraction carries over between frames. At 0.3 per frame the running totals are
 			// 0.3, 0.6, 0.9, then 1.2, which pays one block and keeps 0.2.
@@ -36,7 +36,7 @@ namespace ClickerEngine
 				GameData.NewlyGeneratedProduct -= whole;
 				// Experience is 0.05 per block divided by the current level, with a floor of 1.
 				// For example, 20 blocks at level 4 gives 0.25.
-				ClickGameManager.Instance.ApplyExperience( (float)whole * ( 0.05f / Mathf.Max( 1.0f, GameData.Levels.CurrentLevel.Value ) ) );
+				ClickGameManager.Instance.ApplyExperience( whole * ( 0.05f / Mathf.Max( 1.0f, GameData.Levels.CurrentLevel.Value ) ) );
 			}
 		}
 		/// <summary>
