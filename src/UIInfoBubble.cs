@@ -26,7 +26,7 @@ public class UIInfoBubble : MonoBehaviour
     public void ShowImmediate(string text, float xLocation)
     {
         // Starts at 5, so on the first frame the fade-in jumps at once to full view.
-        m_ShowTimeRemaining = 5.0f;
+        m_ShowTimeRemaining = WAIT_TIME;
         Show(text, xLocation);
     }
 
@@ -50,7 +50,7 @@ public class UIInfoBubble : MonoBehaviour
             {
                 // Once fully shown, the value becomes a countdown of 5 seconds, with alpha
                 // following it in the last second.
-                m_ShowTimeRemaining = 5.0f;
+                m_ShowTimeRemaining = WAIT_TIME;
                 m_FadingUp = false;
             }
             m_FadeColor.a = m_ShowTimeRemaining;

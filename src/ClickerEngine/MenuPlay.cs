@@ -174,7 +174,7 @@ namespace ClickerEngine
 
         private void SetupClickerObject()
         {
-            m_ScaleNormal = new Vector3(1, 1, 1);
+            m_ScaleNormal = new Vector3(SCALE_NORMAL, SCALE_NORMAL, SCALE_NORMAL);
             m_ScalePressed = new Vector3(SCALE_PRESSED, SCALE_PRESSED, SCALE_PRESSED);
 
             SetupClickerObjectRotation();
