@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System.Xml.Serialization;
 
 namespace ClickerEngine
 {
@@ -143,7 +142,6 @@ namespace ClickerEngine
             btn_OfflineProduction.btn_Buy.UIItem.OnClick += btn_OfflineProduction_OnClick;
             UpdateOfflineProductionButton();
 
-            int numUpgradesAvailable = GameConstants.Upgrades.NumGeneratorUpgradesAvailable;
             // Index 0 is the click upgrade and index i from 1 maps to generator i - 1;
             // UpdateUpgradeButtons relies on this mapping.
             for(int i = 0; i < GameConstants.Upgrades.NumGeneratorUpgradesAvailable; i++)
