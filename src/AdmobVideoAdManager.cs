@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Jukebox;
 using GoogleMobileAds.Api;
 
 public class AdmobVideoAdManager : IVideoAdManager
